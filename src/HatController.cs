@@ -51,9 +51,9 @@ public class HatController : MonoBehaviour {
 			Touch touch = Input.GetTouch (0);
 
 			Vector3 screenSize = Camera.main.ScreenToWorldPoint (new Vector3(Screen.width, Screen.height, 0));
-			// Maps touch x from 0 to Screen.width onto -screenSize.x to screenSize.x; this range
-			// is not clamped, so the hat can reach past camSize.x.
-			float x = (-screenSize.x) + (screenSize.x * 2) * (touch.position.x / Screen.width); 
+			// Maps touch x from 0 to Screen.width onto -screenSize.x to screenSize.x, clamped like
+			// the editor path.
+			float x = Mathf.Clamp((-screenSize.x) + (screenSize.x * 2) * (touch.position.x / Screen.width), -camSize.x, camSize.x); 
 
 			GetComponent<Rigidbody2D>().MovePosition (new Vector3(x,-camSize.y, 0)); 
 		}

@@ -45,15 +45,15 @@ public class SceneAsyncLoad : MonoBehaviour
         {
             // Dividing by 0.9 scales progress to 0 through 1, so 0.45 reads as 0.5.
             float progress = Mathf.Clamp01(ao.progress / 0.9f);
-            EventProgressHandler(this, new EventProgress(progress));
+            EventProgressHandler?.Invoke(this, new EventProgress(progress));
  
             // Exact equality works because progress halts at exactly 0.9 while activation is held
-            // off; complete fires every frame until a handler sets doLoadedScene.
+            // off; complete fires every frame until a handler sets doLoadedScene, or none listens.
             if (ao.progress == 0.9f)
             {
                 EventComplete e = new EventComplete();
-                EventCompleteHandler(this, e);
-                ao.allowSceneActivation = e.doLoadedScene;
+                EventCompleteHandler?.Invoke(this, e);
+                ao.allowSceneActivation = e.doLoadedScene || EventCompleteHandler == null;
             }
             yield return null;
         }

@@ -75,6 +75,11 @@ public class GameTests
         Assert.Equal("100", texts.Last());
         Assert.Equal(1f, bar.rectTransform.anchorMax.x);
         Assert.Equal(1f, radial.bar.fillAmount);
+
+        Engine.scenes["Loader"] = () => new GameObject("SceneAsyncLoad").AddComponent<SceneAsyncLoad>().EventCompleteHandler += (sender, e) => e.doLoadedScene = true;
+        Load("Loader");
+        Run(1);
+        Assert.Equal("Main", Engine.scene);
     }
 
     [Fact]
