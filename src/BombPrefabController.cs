@@ -13,7 +13,7 @@ public class BombPrefabController : MonoBehaviour {
 	{
 		// Create an explosion object and set it to the same
 		// position as the bomb
-		GameObject exp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+		GameObject exp = Instantiate(explosion, transform.position, transform.rotation);
 		
 		// The explosion object is removed after half a second, whatever its own length.
 		Destroy(exp, .5f);
