@@ -59,22 +59,22 @@ public class HatController : MonoBehaviour {
 		}
 	}
 
-	void OnTriggerEnter2D(Collider2D cold)
+	void OnTriggerEnter2D(Collider2D col)
 
 	{
         //oluşan topu yakaladı mı topu kakmadı mı
-        if (cold.gameObject.tag == "Bowling")
+        if (col.gameObject.tag == "Bowling")
         {
-            Destroy(cold.gameObject);
+            Destroy(col.gameObject);
             gcs.Toplanan++;
             myAudio.Play();
         }
         // A bomb can be counted both here and in OnCollisionEnter2D if its colliders allow both
         // callbacks.
-        if (cold.gameObject.tag == "Bomb")
+        if (col.gameObject.tag == "Bomb")
         {
             //bomba için daha geniş kapsamlı efekt verdiğimiz için
-            cold.gameObject.GetComponent<BombPrefabController>().DoDestroy();
+            col.gameObject.GetComponent<BombPrefabController>().DoDestroy();
             gcs.Patlayan++;
 
         }
